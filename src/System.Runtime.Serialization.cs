@@ -1,0 +1,8 @@
+[System.Serializable]
+public enum MovementTransferOnJump
+{
+    None,
+    InitTransfer,
+    PermaTransfer,
+    PermaLocked
+}
