@@ -68,7 +68,7 @@ public class GarageController_Script : MonoBehaviour {
 				grageCarsArray[(carsButtonCounter - 2)].transform.localPosition = new Vector3(-29.47121f, -11.43495f, -79.96838f);
 				grageCarsArray[(carsButtonCounter - 2)].SetActive(false);
 				PlayerPrefs.SetInt("SelectedPlayerCar", carsButtonCounter);
-			} else {
+			} else if ((carsButtonCounter < grageCarsArray.Length)) {
 				grageCarsArray[carsButtonCounter].transform.localPosition = new Vector3(-29.47121f, -11.43495f, -79.96838f);
 				grageCarsArray[carsButtonCounter].SetActive(false);
 				PlayerPrefs.SetInt("SelectedPlayerCar", carsButtonCounter);
