@@ -34,10 +34,11 @@ public class FinishLineController_Script : MonoBehaviour {
 				Timer_Script.player_Timer = Timer_Script.timer;
 			}
 			// Results are keyed by scene build index: 10 writes level1 keys, 5 writes level2, 6
-			// writes level3 and 7 writes level4. This runs on every player crossing, so the saved
-			// score is the timer at the latest crossing.
-			if ((Application.loadedLevel == 10)) {
+			// writes level3 and 7 writes level4. This runs at the player's third crossing only, so
+			// the saved score is the race time.
+			if ((Application.loadedLevel == 10) && (carsController_Script.player_lapCount == 3)) {
 				PlayerPrefs.SetInt("level1check", 1);
+				PlayerPrefs.SetInt("LevelNumer", 1);
 				temp = (Timer_Script.player_Timer = Timer_Script.timer);
 				print(temp);
 				PlayerPrefs.SetFloat("level1score", temp);
@@ -48,8 +49,9 @@ public class FinishLineController_Script : MonoBehaviour {
 					print("unlockedcar1");
 				}
 			}
-			if ((Application.loadedLevel == 5)) {
+			if ((Application.loadedLevel == 5) && (carsController_Script.player_lapCount == 3)) {
 				PlayerPrefs.SetInt("level2check", 1);
+				PlayerPrefs.SetInt("LevelNumer", 2);
 				temp = (Timer_Script.player_Timer = Timer_Script.timer);
 				print(temp);
 				PlayerPrefs.SetFloat("level2score", temp);
@@ -59,8 +61,9 @@ public class FinishLineController_Script : MonoBehaviour {
 					print("unlockedcar2");
 				}
 			}
-			if ((Application.loadedLevel == 6)) {
+			if ((Application.loadedLevel == 6) && (carsController_Script.player_lapCount == 3)) {
 				PlayerPrefs.SetInt("level3check", 1);
+				PlayerPrefs.SetInt("LevelNumer", 3);
 				temp = (Timer_Script.player_Timer = Timer_Script.timer);
 				print(temp);
 				PlayerPrefs.SetFloat("level3score", temp);
@@ -70,8 +73,9 @@ public class FinishLineController_Script : MonoBehaviour {
 					print("unlockedcar3");
 				}
 			}
-			if ((Application.loadedLevel == 7)) {
+			if ((Application.loadedLevel == 7) && (carsController_Script.player_lapCount == 3)) {
 				PlayerPrefs.SetInt("level4check", 1);
+				PlayerPrefs.SetInt("LevelNumer", 4);
 				temp = (Timer_Script.player_Timer = Timer_Script.timer);
 				print(temp);
 				PlayerPrefs.SetFloat("level4score", temp);
@@ -81,9 +85,9 @@ public class FinishLineController_Script : MonoBehaviour {
 					print("unlockedcar4");
 				}
 			}
-			// Any one level scored at 60 or less unlocks car 6. GetFloat returns 0 for a level key
-			// that was never written, and 0 also passes.
-			if ((((PlayerPrefs.GetFloat("level1score") <= 60) || (PlayerPrefs.GetFloat("level2score") <= 60)) || (PlayerPrefs.GetFloat("level3score") <= 60)) || (PlayerPrefs.GetFloat("level4score") <= 60)) {
+			// Any one level scored at 60 or less unlocks car 6. A level never scored reads as
+			// float.MaxValue, so it does not pass.
+			if ((carsController_Script.player_lapCount == 3) && ((((PlayerPrefs.GetFloat("level1score", float.MaxValue) <= 60) || (PlayerPrefs.GetFloat("level2score", float.MaxValue) <= 60)) || (PlayerPrefs.GetFloat("level3score", float.MaxValue) <= 60)) || (PlayerPrefs.GetFloat("level4score", float.MaxValue) <= 60))) {
 				PlayerPrefs.SetInt("unlock6car", 1);
 			}
 		}
