@@ -52,11 +52,21 @@ public class Timer_Script : MonoBehaviour {
 	/// lacks, plus its car number in hundredths so that no two cars share a time, which keys tempHash.
 	/// </summary>
 	public static void assignTimersToEachCar () {
-		enemy1_Timer = timeBehindPlayer(enemy1_Timer, carsController_Script.enemy1_lapCount, 1);
-		enemy2_Timer = timeBehindPlayer(enemy2_Timer, carsController_Script.enemy2_lapCount, 2);
-		enemy3_Timer = timeBehindPlayer(enemy3_Timer, carsController_Script.enemy3_lapCount, 3);
-		enemy4_Timer = timeBehindPlayer(enemy4_Timer, carsController_Script.enemy4_lapCount, 4);
-		enemy5_Timer = timeBehindPlayer(enemy5_Timer, carsController_Script.enemy5_lapCount, 5);
+		if ((enemy1_Timer == 0)) {
+			enemy1_Timer = ((player_Timer + ((3 - carsController_Script.enemy1_lapCount) * 10f)) + 0.01f);
+		}
+		if ((enemy2_Timer == 0)) {
+			enemy2_Timer = ((player_Timer + ((3 - carsController_Script.enemy2_lapCount) * 10f)) + 0.02f);
+		}
+		if ((enemy3_Timer == 0)) {
+			enemy3_Timer = ((player_Timer + ((3 - carsController_Script.enemy3_lapCount) * 10f)) + 0.03f);
+		}
+		if ((enemy4_Timer == 0)) {
+			enemy4_Timer = ((player_Timer + ((3 - carsController_Script.enemy4_lapCount) * 10f)) + 0.04f);
+		}
+		if ((enemy5_Timer == 0)) {
+			enemy5_Timer = ((player_Timer + ((3 - carsController_Script.enemy5_lapCount) * 10f)) + 0.05f);
+		}
 		tempHash = new Hashtable();
 		tempHash[player_Timer] = "Player";
 		tempHash[enemy1_Timer] = "Enemy 1";
@@ -64,13 +74,6 @@ public class Timer_Script : MonoBehaviour {
 		tempHash[enemy3_Timer] = "Enemy 3";
 		tempHash[enemy4_Timer] = "Enemy 4";
 		tempHash[enemy5_Timer] = "Enemy 5";
-	}
-	
-	private static float timeBehindPlayer (float carTimer, int lapCount, int carNumber) {
-		if ((carTimer != 0)) {
-			return carTimer;
-		}
-		return ((player_Timer + ((3 - lapCount) * 10f)) + (carNumber / 100f));
 	}
 	
 	/// <summary>
