@@ -82,13 +82,13 @@ public class GameOverController_Script : MonoBehaviour {
 		if ((PlayerPrefs.GetInt("displayLevel2UnlockedTag") == 1) && (PlayerPrefs.GetInt("Level2Unlocked") == 1)) {
 			// All three notices share one rect, so if more than one applies they are drawn on top
 			// of each other.
-			GUI.Label(new Rect((Screen.width / 2f), 670f, 400f, 400f), "Level 2 Unlocked", labelsSyle);
+			GUI.Label(new Rect((originalWidth / 2f), 670f, 400f, 400f), "Level 2 Unlocked", labelsSyle);
 		}
 		if ((PlayerPrefs.GetInt("displayLevel3UnlockedTag") == 1) && (PlayerPrefs.GetInt("Level3Unlocked") == 1)) {
-			GUI.Label(new Rect((Screen.width / 2f), 670f, 400f, 400f), "Level 3 Unlocked", labelsSyle);
+			GUI.Label(new Rect((originalWidth / 2f), 670f, 400f, 400f), "Level 3 Unlocked", labelsSyle);
 		}
 		if ((PlayerPrefs.GetInt("displayLevel4UnlockedTag") == 1) && (PlayerPrefs.GetInt("Level4Unlocked") == 1)) {
-			GUI.Label(new Rect((Screen.width / 2f), 670f, 400f, 400f), "Level 4 Unlocked", labelsSyle);
+			GUI.Label(new Rect((originalWidth / 2f), 670f, 400f, 400f), "Level 4 Unlocked", labelsSyle);
 		}
 		GUI.matrix = tempMatrix;
 	}

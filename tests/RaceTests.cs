@@ -39,15 +39,16 @@ public class RaceTests {
 
 	[Fact]
 	public void ResultsRankTheCarsAndRestartShowsTheUnlockNoticeOnce () {
-		var o = Run(Race("level1Scene", 2, "5"), new[] { "send RestartB", "show" }, Race("level1Scene", 0, "5"), new[] { "send MainMenuB", "show" });
-		Assert.Contains("label Level 2 Unlocked\n", o[15]);
-		Assert.Contains("name1 text Enemy 1\nname2 text Enemy 2\nname3 text Player\nname4 text Enemy 3\nname5 text Enemy 4\nname6 text Enemy 5\n", o[15]);
-		Assert.Contains("time1 text 00:00:13\ntime2 text 00:00:19\ntime3 text 00:05:25\ntime4 text 00:35:28\ntime5 text 00:35:29\ntime6 text 00:35:30\n", o[15]);
-		Assert.Equal("play buttonClick at 0.5\n", o[16]);
-		Assert.StartsWith("scene loadingScene 4\n", o[17]);
-		Assert.DoesNotContain("restartObject", o[17]);
-		Assert.DoesNotContain("label", o[26]);
-		Assert.StartsWith("scene startUpScene 0\n", o[28]);
+		// On a screen twice the reference size, the notice still starts at the middle.
+		var o = Run(new[] { "screen 2048 1536" }, Race("level1Scene", 2, "5"), new[] { "send RestartB", "show" }, Race("level1Scene", 0, "5"), new[] { "send MainMenuB", "show" });
+		Assert.Contains("label Level 2 Unlocked at 1024,1340\n", o[16]);
+		Assert.Contains("name1 text Enemy 1\nname2 text Enemy 2\nname3 text Player\nname4 text Enemy 3\nname5 text Enemy 4\nname6 text Enemy 5\n", o[16]);
+		Assert.Contains("time1 text 00:00:13\ntime2 text 00:00:19\ntime3 text 00:05:25\ntime4 text 00:35:28\ntime5 text 00:35:29\ntime6 text 00:35:30\n", o[16]);
+		Assert.Equal("play buttonClick at 0.5\n", o[17]);
+		Assert.StartsWith("scene loadingScene 4\n", o[18]);
+		Assert.DoesNotContain("restartObject", o[18]);
+		Assert.DoesNotContain("label", o[27]);
+		Assert.StartsWith("scene startUpScene 0\n", o[29]);
 	}
 
 	[Theory]

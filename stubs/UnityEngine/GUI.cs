@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's immediate-mode GUI and the math it uses, which are not rebuilt here:
 // GUI.Button is true in the frame in which the host clicks inside its rect as GUI.matrix places it on the
-// screen, and GUI.Label records its text for the host to show. Nothing is drawn.
+// screen, and GUI.Label records its text and the screen pixel where it starts, for the host to show.
+// Nothing is drawn.
 using System;
 
 namespace UnityEngine {
@@ -73,7 +74,7 @@ namespace UnityEngine {
 		}
 
 		public static void Label (Rect position, string text, GUIStyle style) {
-			Engine.labels.Add(text);
+			Engine.labels.Add(text + " at " + (matrix.position.x + position.x * matrix.scale.x) + "," + (matrix.position.y + position.y * matrix.scale.y));
 		}
 	}
 }
