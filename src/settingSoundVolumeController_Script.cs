@@ -20,18 +20,19 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 		}
 		// Finds the controller kept alive from the startup scene by DontDestroyOnLoad.
 		startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
-		sB.value = PlayerPrefs.GetInt("progressBarWidth_Sound", 200);
-	mB.value = PlayerPrefs.GetInt("progressBarWidth_FX", 200);
+		sB.value = PlayerPrefs.GetInt("progressBarWidth_Sound", 30);
+	mB.value = PlayerPrefs.GetInt("progressBarWidth_FX", 300);
 	}
 	public GUISkin skin;
 	public StartUpSoundController_Script startUpSoundController;
 	/// <summary>
-	/// Re-reads saved slider positions after each scene load, defaulting to 200.
+	/// Re-reads saved slider positions after each scene load, defaulting to 30 and 300, the places of
+	/// the default volumes 0.025 and 0.5.
 	/// </summary>
 	public void OnLevelWasLoaded()
 	{
-		sB.value = PlayerPrefs.GetInt("progressBarWidth_Sound", 200);
-		mB.value = PlayerPrefs.GetInt("progressBarWidth_FX", 200);
+		sB.value = PlayerPrefs.GetInt("progressBarWidth_Sound", 30);
+		mB.value = PlayerPrefs.GetInt("progressBarWidth_FX", 300);
 
 	}
 	public void  OnGUI ()

@@ -45,7 +45,7 @@ public class SoundTests {
 	public void SettingsSlidersSetTheVolumesAndComeBackWhereTheyWereSaved () {
 		var o = Host.Run("wait 2.1", "load settingsScene", "wait 0.1", "show", "set sB 240", "send soundProgressInc", "set mB 150", "send FXProgressInc",
 			"set sB 60", "send soundProgressDec", "set mB 30", "send FXProgressDec", "show", "prefs", "send BackB", "show", "load settingsScene", "wait 0.1", "show");
-		Assert.Contains("sB slider 200\nmB slider 200\n", o[3]);
+		Assert.Contains("sB slider 30\nmB slider 300\n", o[3]);
 		// The Dec variants only save: the live volumes are still those of the Inc variants.
 		Assert.Contains("soundController audio menuMusic 0.2 audio buttonClick 0.25\n", o[12]);
 		Assert.Contains("FXVolume = 0.05\n", o[13]);
