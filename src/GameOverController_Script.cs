@@ -70,14 +70,12 @@ public class GameOverController_Script : MonoBehaviour {
 		GUI.skin = skin;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		GUI.skin.label.fontSize = 30;
-		int counter = 0;
-		counter = 0;
 		// Fills six rows in finishing order, so names and times each need at least 6 entries. Each
 		// timePositionArray entry is both the formatted time and the key into tempHash for the
 		// name.
-		for (; counter < 6; counter++) {
+		for (int counter = 0; counter < 6; counter++) {
 			names[counter].text = System.Convert.ToString(Timer_Script.tempHash[Timer_Script.timePositionArray[counter]]);
-			times[counter].text = Timer_Script.setTimeFormatforDisplay(System.Convert.ToSingle(Timer_Script.timePositionArray[counter]));
+			times[counter].text = Timer_Script.setTimeFormatforDisplay(Timer_Script.timePositionArray[counter]);
 		}
 		if ((PlayerPrefs.GetInt("displayLevel2UnlockedTag") == 1) && (PlayerPrefs.GetInt("Level2Unlocked") == 1)) {
 			// All three notices share one rect, so if more than one applies they are drawn on top
