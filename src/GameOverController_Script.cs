@@ -130,10 +130,8 @@ public class GameOverController_Script : MonoBehaviour {
 	/// </summary>
 	public virtual void RestartB () {
 		startUpSoundController.SendMessage("playButtonSound");
-		var destroyObjects_iterator = destroyObjects;
-		for (var destroyObjects_iterator_counter1 = 0; destroyObjects_iterator_counter1 < destroyObjects_iterator.Length; destroyObjects_iterator_counter1++) {
-			var x = destroyObjects_iterator[destroyObjects_iterator_counter1];
-			Destroy(x);
+		foreach (GameObject destroyObject in destroyObjects) {
+			Destroy(destroyObject);
 		}
 		Application.LoadLevel("loadingScene");
 	}
