@@ -105,8 +105,7 @@ public class GarageController_Script : MonoBehaviour {
 		if (((carsButtonCounter < 6) && GUI.Button(new Rect(920f, 320f, 74f, 108f), string.Empty, nextButtonStyle))) {
 			startUpSoundController.SendMessage("playButtonSound");
 			if ((((carsButtonCounter < 6) && isNotDisableFunction))) {
-				var tempCheckVariable = carsButtonCounter;
-				if ((tempCheckVariable == 1)) {
+				if ((carsButtonCounter == 1)) {
 					GarageCar_Script.freezeCar = false;
 					GarageTarget2Controller_Script1.setTriggerOFF = false;
 					targetArray[0].collider.isTrigger = true;
@@ -115,7 +114,7 @@ public class GarageController_Script : MonoBehaviour {
 					isNotDisableFunction = false;
 					carsButtonCounter++;
 				} else {
-					if ((tempCheckVariable == 2)) {
+					if ((carsButtonCounter == 2)) {
 						GarageCar_Script.freezeCar = false;
 						GarageTarget2Controller_Script1.setTriggerOFF = false;
 						targetArray[0].collider.isTrigger = true;
@@ -124,7 +123,7 @@ public class GarageController_Script : MonoBehaviour {
 						isNotDisableFunction = false;
 						carsButtonCounter++;
 					} else {
-						if ((tempCheckVariable == 3)) {
+						if ((carsButtonCounter == 3)) {
 							GarageCar_Script.freezeCar = false;
 							GarageTarget2Controller_Script1.setTriggerOFF = false;
 							targetArray[0].collider.isTrigger = true;
@@ -133,7 +132,7 @@ public class GarageController_Script : MonoBehaviour {
 							isNotDisableFunction = false;
 							carsButtonCounter++;
 						} else {
-							if ((tempCheckVariable == 4)) {
+							if ((carsButtonCounter == 4)) {
 								GarageCar_Script.freezeCar = false;
 								GarageTarget2Controller_Script1.setTriggerOFF = false;
 								targetArray[0].collider.isTrigger = true;
@@ -142,7 +141,7 @@ public class GarageController_Script : MonoBehaviour {
 								isNotDisableFunction = false;
 								carsButtonCounter++;
 							} else {
-								if ((tempCheckVariable == 5)) {
+								if ((carsButtonCounter == 5)) {
 									GarageCar_Script.freezeCar = false;
 									GarageTarget2Controller_Script1.setTriggerOFF = false;
 									targetArray[0].collider.isTrigger = true;
@@ -151,7 +150,7 @@ public class GarageController_Script : MonoBehaviour {
 									isNotDisableFunction = false;
 									carsButtonCounter++;
 								} else {
-									if ((tempCheckVariable == 6)) {
+									if ((carsButtonCounter == 6)) {
 										GarageCar_Script.freezeCar = false;
 										GarageTarget2Controller_Script1.setTriggerOFF = false;
 										targetArray[0].collider.isTrigger = true;
@@ -172,8 +171,7 @@ public class GarageController_Script : MonoBehaviour {
 		if (((carsButtonCounter > 1) && GUI.Button(new Rect(30f, 320f, 74f, 108f), string.Empty, previousButtonStyle))) {
 			startUpSoundController.SendMessage("playButtonSound");
 			if ((((carsButtonCounter > 1) && isNotDisableFunction))) {
-				var tempCheckVariable2 = carsButtonCounter;
-				if ((tempCheckVariable2 == 2)) {
+				if ((carsButtonCounter == 2)) {
 					GarageCar_Script.freezeCar = false;
 					GarageTarget2Controller_Script1.setTriggerOFF = false;
 					targetArray[0].collider.isTrigger = true;
@@ -182,7 +180,7 @@ public class GarageController_Script : MonoBehaviour {
 					isNotDisableFunction = false;
 					carsButtonCounter--;
 				} else {
-					if ((tempCheckVariable2 == 3)) {
+					if ((carsButtonCounter == 3)) {
 						GarageCar_Script.freezeCar = false;
 						GarageTarget2Controller_Script1.setTriggerOFF = false;
 						targetArray[0].collider.isTrigger = true;
@@ -191,7 +189,7 @@ public class GarageController_Script : MonoBehaviour {
 						isNotDisableFunction = false;
 						carsButtonCounter--;
 					} else {
-						if ((tempCheckVariable2 == 4)) {
+						if ((carsButtonCounter == 4)) {
 							GarageCar_Script.freezeCar = false;
 							GarageTarget2Controller_Script1.setTriggerOFF = false;
 							targetArray[0].collider.isTrigger = true;
@@ -200,7 +198,7 @@ public class GarageController_Script : MonoBehaviour {
 							isNotDisableFunction = false;
 							carsButtonCounter--;
 						} else {
-							if ((tempCheckVariable2 == 5)) {
+							if ((carsButtonCounter == 5)) {
 								GarageCar_Script.freezeCar = false;
 								GarageTarget2Controller_Script1.setTriggerOFF = false;
 								targetArray[0].collider.isTrigger = true;
@@ -209,7 +207,7 @@ public class GarageController_Script : MonoBehaviour {
 								isNotDisableFunction = false;
 								carsButtonCounter--;
 							} else {
-								if ((tempCheckVariable2 == 6)) {
+								if ((carsButtonCounter == 6)) {
 									GarageCar_Script.freezeCar = false;
 									GarageTarget2Controller_Script1.setTriggerOFF = false;
 									targetArray[0].collider.isTrigger = true;
